@@ -340,6 +340,10 @@ namespace ITUNERXLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public extern virtual short GetTermination(ref double gamma_mag,
                                                    ref double gamma_ang);
+
+        public extern virtual event _DITunerXEvents_ErrorEventEventHandler ErrorEvent;
+
+        public extern virtual event _DITunerXEvents_DisconnectEventHandler Disconnect;
     }
 
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
@@ -471,6 +475,14 @@ namespace ITUNERXLib
         short GetTermination(ref double gamma_mag, ref double gamma_ang);
     }
 
+    [Guid( // 5C18030C-FB98-41FE-A2C1-6226C8E84A9F
+        "5C18030C-FB98-41FE-A2C1-6226C8E84A9F")]
+    [CoClass(typeof(ITunerXClass))]
+    [ComImport]
+    public interface ITunerX : _DITunerX, _DITunerXEvents_Event
+    {
+    }
+
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid( // 66F8E6CD-6A98-40C6-AD5D-5066218AEA19
         "66F8E6CD-6A98-40C6-AD5D-5066218AEA19")]
@@ -487,6 +499,15 @@ namespace ITUNERXLib
         [DispId(2)]
         void Disconnect(short errorCode,
                         [MarshalAs(UnmanagedType.BStr)] string Description);
+    }
+
+    [ComEventInterface(typeof(_DITunerXEvents),
+                       typeof(_DITunerXEvents_EventProvider))]
+    public interface _DITunerXEvents_Event
+    {
+        event _DITunerXEvents_ErrorEventEventHandler ErrorEvent;
+
+        event _DITunerXEvents_DisconnectEventHandler Disconnect;
     }
 
     [ComVisible(false)]
