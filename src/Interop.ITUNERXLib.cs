@@ -47,25 +47,7 @@ namespace ITUNERXLib
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint outConnectionPoint = null;
-            Guid guid = new Guid(new byte[16]
-            {
-          205,
-          230,
-          248,
-          102,
-          152,
-          106,
-          198,
-          64,
-          173,
-          93,
-          80,
-          102,
-          33,
-          138,
-          234,
-          25
-            });
+            Guid guid = typeof(_DITunerXEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out outConnectionPoint);
             m_ConnectionPoint = outConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
