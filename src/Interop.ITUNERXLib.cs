@@ -46,10 +46,8 @@ namespace ITUNERXLib
 
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint outConnectionPoint = null;
             Guid guid = typeof(_DITunerXEvents).GUID;
-            m_ConnectionPointContainer.FindConnectionPoint(ref guid, out outConnectionPoint);
-            m_ConnectionPoint = outConnectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref guid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
