@@ -20,14 +20,12 @@ namespace ITUNERXLib
         {
             if (m_ErrorEventDelegate != null)
                 m_ErrorEventDelegate(description);
-            else return;
         }
 
         public void Disconnect(short errorCode, string description)
         {
             if (m_DisconnectDelegate != null)
                 m_DisconnectDelegate(errorCode, description);
-            else return;
         }
 
         public _DITunerXEvents_ErrorEventEventHandler m_ErrorEventDelegate;
